@@ -80,4 +80,16 @@ public class GameTests {
 		Run (game, 1, "escape");
 		Assert.True (Application.quitRequested);
 	}
+
+	[Fact]
+	public void EscapeDuringTheGameShowsGameOverThenQuitsOnThe120thFrame () {
+		var game = Playing ();
+		Run (game, 1, "escape");
+		Assert.Equal ("gameover", game.gameState);
+		Assert.False (game.audio.isPlaying);
+		Run (game, 118);
+		Assert.False (Application.quitRequested);
+		Run (game, 1);
+		Assert.True (Application.quitRequested);
+	}
 }

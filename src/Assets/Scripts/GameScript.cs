@@ -25,6 +25,7 @@ public class GameScript : MonoBehaviour {
 	public int starLayerSpeed = 2;
 	public int starLayerDirectionY = 1;
 	public int transitionTimeout = 0;
+	public int quitTimeout = 0;
 	public Texture2D playerTex;
 	public Rect playerRect = new Rect (32, 144, 32, 32);
 	public int playerDirectionY = -1;
@@ -71,7 +72,6 @@ public class GameScript : MonoBehaviour {
 				}
 			}
 		}
-		int quitTimeout = 0;
 		if (Input.GetKey ("escape")) {
 			if (gameState != "title") {
 				quitTimeout = 120;
