@@ -92,4 +92,13 @@ public class GameTests {
 		Run (game, 1);
 		Assert.True (Application.quitRequested);
 	}
+
+	[Fact]
+	public void HoldingLeftStopsAtX1AndRightMovesBackOut () {
+		var game = Playing ();
+		Run (game, 40, "left");
+		Assert.Equal (1, game.playerRect.x);
+		Run (game, 40, "right");
+		Assert.Equal (41, game.playerRect.x);
+	}
 }

@@ -113,9 +113,9 @@ public class GameScript : MonoBehaviour {
 				playerDirectionY = -1;
 			}
 			starLayerRect.y += 2 * starLayerDirectionY;
-			if (Input.GetAxis ("Horizontal") > 0 && playerRect.x > 1) {
+			if (Input.GetAxis ("Horizontal") > 0 && playerRect.x < 640) {
 				playerRect.x += 1;
-			} else if (Input.GetAxis ("Horizontal") < 0 && playerRect.x < 640) {
+			} else if (Input.GetAxis ("Horizontal") < 0 && playerRect.x > 1) {
 				playerRect.x -= 1;
 			}
 			if (Input.GetAxis ("Vertical") > 0 && playerRect.y > 1) {
