@@ -18,7 +18,7 @@ public class Program {
 		game.plasmaTex4 = new Texture2D { name = "plasmaTex4" };
 		game.starTex = new Texture2D { name = "starTex" };
 		game.playerTex = new Texture2D { name = "playerTex" };
-		game.plasmaTexes = new Texture2D[] { game.plasmaTex1, game.plasmaTex2, game.plasmaTex3, game.plasmaTex4 };
+		game.Awake ();
 		game.audio.clip = game.blueDanube;
 		return game;
 	}

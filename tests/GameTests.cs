@@ -101,4 +101,13 @@ public class GameTests {
 		Run (game, 40, "right");
 		Assert.Equal (41, game.playerRect.x);
 	}
+
+	[Fact]
+	public void HoldingDownKeepsThePlayerOnScreen () {
+		var game = Playing ();
+		for (int i = 0; i < 300; i++) {
+			Run (game, 1, "down");
+			Assert.True (game.playerRect.yMax <= 320);
+		}
+	}
 }

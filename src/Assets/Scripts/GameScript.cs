@@ -34,7 +34,7 @@ public class GameScript : MonoBehaviour {
 	public Rect[] plasmaParams;
 	public Texture2D[] plasmaTexes;
 
-	public GameScript () {
+	public void Awake () {
 		plasmaRects = new Rect[] { plasmaRect1, plasmaRect2, plasmaRect3, plasmaRect4 };
 		plasmaParams = new Rect[] { plasmaFactors1, plasmaFactors2, plasmaFactors3, plasmaFactors4 };
 		plasmaTexes = new Texture2D[] { plasmaTex1, plasmaTex2, plasmaTex3, plasmaTex4 };
@@ -120,7 +120,7 @@ public class GameScript : MonoBehaviour {
 			}
 			if (Input.GetAxis ("Vertical") > 0 && playerRect.y > 1) {
 				playerRect.y -= 1;
-			} else if (Input.GetAxis ("Vertical") < 0 && playerRect.y < 320) {
+			} else if (Input.GetAxis ("Vertical") < 0 && playerRect.yMax < 319) {
 				playerRect.y += 1;
 			}
 			playerRect.y += 1 * playerDirectionY;
