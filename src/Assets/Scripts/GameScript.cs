@@ -53,7 +53,6 @@ public class GameScript : MonoBehaviour {
 	}
 
 	public void Update () {
-		var self = this;
 		if (Input.anyKeyDown) {
 			if (gameState == "title" || gameState == "gameover") {
 				if (transitionTimeout == 0) {
@@ -68,7 +67,7 @@ public class GameScript : MonoBehaviour {
 					gameState = "game";
 					audio.Play ();
 				} else if (gameState == "gameover") {
-					self.init ();
+					init ();
 				}
 			}
 		}
