@@ -122,7 +122,7 @@ public class GameScript : MonoBehaviour {
 			} else if (Input.GetAxis ("Vertical") < 0 && playerRect.yMax < 319) {
 				playerRect.y += 1;
 			}
-			playerRect.y += 1 * playerDirectionY;
+			playerRect.y += playerDirectionY;
 			if (playerRect.x > 580) {
 				gameState = "gameover";
 				audio.Stop ();
